@@ -1,0 +1,40 @@
+/*
+ * Scrolls this red line down each frame, faster on higher levels. It wraps from below y -5 back up
+ * to y 10 and halts while the shared game flag is true.
+ */
+using UnityEngine;
+
+
+
+
+
+
+
+public class red_line_5_level_5 : MonoBehaviour {
+
+    GameObject explose;
+	float speedplus=0.03f;
+	float speedminus=-0.03f;
+
+    // Use this for initialization
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+      if (transform.position.y < -5)
+	{
+		transform.position=new Vector3(transform.position.x, 10, transform.position.z);
+	}
+	if(MyGlobalSpeedController.SharedInstance.game==false)
+	{
+	// At current_level 5 the step is -0.02 - 5 * 0.008 = -0.06 units per frame.
+	transform.Translate(0,-0.02f-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
+		
+
+
+
+    }
+
+}
