@@ -33,7 +33,7 @@ public class NewBehaviourScript : MonoBehaviour {
     public GameObject ball;
     public RaycastHit hit;
     private bool pausedball;
-    public swipe sw;
+    public swipe_level_2ki sw;
 
 
 
@@ -74,7 +74,7 @@ public class NewBehaviourScript : MonoBehaviour {
                          {
                              this.transform.position = new Vector3(this.transform.position.x, 4.9f, this.transform.position.z);
                          }
-                         if (swipe.moveball)
+                         if (swipe_level_2ki.moveball)
                          {
                              // Speed grows by 0.008 per level. At level 5 the step is -(0.02 +
                              // 0.04) = -0.06 units per frame, so the actual speed also depends on
@@ -91,7 +91,7 @@ public class NewBehaviourScript : MonoBehaviour {
                          {
                              this.transform.position = new Vector3(this.transform.position.x, -3.3f, this.transform.position.z);
                          }
-                         if (swipe.moveball)
+                         if (swipe_level_2ki.moveball)
                          {
                              this.transform.Translate(0, (0.02f + PlayerPrefs.GetInt("current_level") * .008f), 0);
                          }
@@ -112,7 +112,7 @@ public class NewBehaviourScript : MonoBehaviour {
 
 
         // Setting this static flag is how the swipe script learns that the ball is gone.
-        swipe.balDestroyed = true;
+        swipe_level_2ki.balDestroyed = true;
         Destroy(this.gameObject);
 
         // The explosion object removes itself half a second later.
@@ -124,7 +124,7 @@ public class NewBehaviourScript : MonoBehaviour {
         yield return new WaitForSeconds(1);
 
 
-        swipe.balDestroyed = true;
+        swipe_level_2ki.balDestroyed = true;
     }
 
     void control(Vector3 a)
@@ -174,7 +174,7 @@ public class NewBehaviourScript : MonoBehaviour {
         yield return new WaitForSeconds(.2f);
 
 
-        swipe.balDestroyed = true;
+        swipe_level_2ki.balDestroyed = true;
         MyGlobalSpeedController.SharedInstance.paused = false;
         Destroy(this.gameObject);
     }
