@@ -63,6 +63,7 @@ public class swipe_level_2 : MonoBehaviour {
 				// Save swipe result for other state
 				PlayerPrefs.SetInt ("swiped", 0);
 				PlayerPrefs.SetInt ("current_level", 6);
+				PlayerPrefs.SetInt ("level_" + PlayerPrefs.GetInt ("current_level") + "_loaded", 1);
 				PlayerPrefs.SetInt ("paused", 0);
 
 
@@ -256,11 +257,15 @@ public class swipe_level_2 : MonoBehaviour {
 										Swipe.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0)); 
 					
 										PlayerPrefs.SetInt ("current_level", PlayerPrefs.GetInt ("current_level") + 1);
+										PlayerPrefs.SetInt ("level_" + PlayerPrefs.GetInt ("current_level") + "_loaded", 1);
 					
 										levelLabel.text = PlayerPrefs.GetInt ("current_level") + "";
 					
 										score = score + (30 - (int)timeForLevel);
 										scoreLabel.text = "" + score;
+										if (score > PlayerPrefs.GetInt ("high_score")) {
+												PlayerPrefs.SetInt ("high_score", score);
+										}
 					
 										timeForLevel = 30;
 				

@@ -55,6 +55,7 @@ public class swipe_level_2ki : MonoBehaviour {
 void Start() {
 	PlayerPrefs.SetInt("swiped", 1);
 	PlayerPrefs.SetInt("current_level",PlayerPrefs.GetInt("current_level"));
+	PlayerPrefs.SetInt("level_"+PlayerPrefs.GetInt("current_level")+"_loaded",1);
 	PlayerPrefs.SetInt("paused",0);
 
 	levelLabel.text=PlayerPrefs.GetInt("current_level")+string.Empty;
@@ -499,6 +500,7 @@ void Start() {
 					Swipe.transform.rotation=Quaternion.Euler(new Vector3(0,0,0));
 					
 					PlayerPrefs.SetInt("current_level",PlayerPrefs.GetInt("current_level")+1);
+					PlayerPrefs.SetInt("level_"+PlayerPrefs.GetInt("current_level")+"_loaded",1);
 					levelLabel.text=PlayerPrefs.GetInt("current_level")+string.Empty;
 					
 					
@@ -508,6 +510,10 @@ void Start() {
 					timeForLevel=30;
 
 }
+				if(score>PlayerPrefs.GetInt("high_score"))
+				{
+					PlayerPrefs.SetInt("high_score",score);
+				}
 				
 			}
 			
