@@ -11,6 +11,7 @@ public static class Player
     {
         Engine.BuildScene = Scenes.Build;
         Engine.Load(scene);
+        // One frame, so that the scene has started when the first command comes.
         Engine.Step();
     }
 

@@ -5,9 +5,9 @@ using UnityEngine;
 
 namespace Reign
 {
-    public enum AdAPIs { None, EditorTestAd, MicrosoftAdvertising, AdMob, iAd, BlackBerryAdvertising, MillennialMediaAdvertising, AmazonAds }
+    public enum AdAPIs { EditorTestAd, MicrosoftAdvertising, AdMob, iAd, BlackBerryAdvertising }
 
-    public enum AdGravity { BottomLeft, BottomRight, BottomCenter, TopLeft, TopRight, TopCenter, CenterScreen }
+    public enum AdGravity { BottomCenter, TopCenter }
 
     public enum AdEvents { Refresh, Click, Error }
 
@@ -25,9 +25,9 @@ namespace Reign
 
     public enum Android_AmazonAds_AdSize { Wide_320x50 }
 
-    public enum InterstitialAdAPIs { None, AdMob }
+    public enum InterstitialAdAPIs { AdMob }
 
-    public enum InterstitialAdEvents { Cached, Shown, Clicked, Canceled, Error }
+    public enum InterstitialAdEvents { Cached, Error }
 
     public delegate void AdCreatedCallbackMethod(bool succeeded);
 
