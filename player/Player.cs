@@ -30,7 +30,6 @@ public static class Player
         {
             Frame(KeyCode.Escape, true);
             Frame(KeyCode.Escape, false);
-            Engine.touches = new Touch[0];
         }
         else if (verb == "wait" && double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
             for (int i = 0; i < Math.Round(seconds * 60) && !Engine.quit; i++) Engine.Step();
