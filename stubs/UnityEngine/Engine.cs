@@ -131,7 +131,7 @@ namespace UnityEngine
             return c;
         }
 
-        internal static IEnumerable<Collider> Colliders()
+        internal static List<Collider> Colliders()
         {
             return components.OfType<Collider>().Where(c => c.gameObject.inScene).ToList();
         }
@@ -230,7 +230,7 @@ namespace UnityEngine
         // Each pair of colliders whose boxes begin to overlap gets its enter message, on both objects.
         static void Collide()
         {
-            List<Collider> all = Colliders().ToList();
+            List<Collider> all = Colliders();
             HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
