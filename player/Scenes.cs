@@ -101,6 +101,8 @@ public static class Scenes
         Menu();
         Button("pause_button", -8, 4.2f);
         Button("home_button", 8, 4.2f);
+        Button("settings_button", -4.5f, 4.2f);
+        Button("high_score_button", 4.5f, 4.2f);
         Lines(level);
     }
 

@@ -11,18 +11,11 @@ public class MenuTests : Game
     [InlineData("scores", "home_button", "menu")]
     [InlineData("levels", "close_levels_screen", "menu")]
     [InlineData("level_1", "home_button", "menu")]
-    [InlineData("menu", "settings_button", "options")]
-    [InlineData("menu", "high_score_button", "scores")]
+    [InlineData("level_1", "settings_button", "options")]
+    [InlineData("level_1", "high_score_button", "scores")]
     public void ButtonsLoadTheirScenes(string scene, string button, string target)
     {
         Start(scene);
-        if (Find(button) == null)
-        {
-            // No scene of the game holds these two buttons: this one stands in a free corner.
-            GameObject extra = new GameObject(button);
-            extra.transform.position = new Vector3(6, -4, -8);
-            extra.AddComponent<BoxCollider>();
-        }
         Do("tap " + button);
         Assert.Equal(target, Scene);
     }
