@@ -42,10 +42,16 @@ public static class Player
             Engine.Print("unknown command: " + line.Trim() + " (tap NAME, swipe left|right, key escape, wait SECONDS, show)");
     }
 
+    // The object of that name, or a clone of the prefab of that name.
+    public static GameObject Find(string name)
+    {
+        return Engine.Objects().FirstOrDefault(o => o.name == name || o.name == name + "(Clone)");
+    }
+
     // A mouse click, and a touch, at the screen point of the named object.
     static void Tap(string name)
     {
-        GameObject target = Engine.Objects().FirstOrDefault(o => o.name == name || o.name == name + "(Clone)");
+        GameObject target = Find(name);
         if (target == null)
         {
             Engine.Print("no object named " + name);

@@ -1,7 +1,6 @@
 // Plays the game as the player does: its scene builders and its typed commands, with a fresh
 // engine and fresh PlayerPrefs for each test. What the player prints is kept in `seen`.
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,10 +37,7 @@ public abstract class Game
         for (int i = 0; i < count; i++) Do("swipe " + way, "wait 0.25");
     }
 
-    protected static GameObject Find(string name)
-    {
-        return Engine.Objects().FirstOrDefault(o => o.name == name || o.name == name + "(Clone)");
-    }
+    protected static GameObject Find(string name) { return Player.Find(name); }
 
     protected static Vector3 At(string name) { return Find(name).transform.position; }
 
