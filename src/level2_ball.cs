@@ -47,7 +47,7 @@ public class level2_ball : MonoBehaviour {
 								if(transform.position.x <  -2.5f)
 								{
 									
-									speedminus = 0.04f;
+									speedminus = -0.04f;
 								}
 								
 							}
@@ -57,7 +57,7 @@ public class level2_ball : MonoBehaviour {
 								if(transform.position.x <  1.8f)
 								{
 									
-									speedminus = 0.03f;
+									speedminus = -0.03f;
 								}
 								
 							}
@@ -67,7 +67,7 @@ public class level2_ball : MonoBehaviour {
 								if(transform.position.x <  4.8f)
 								{
 									
-									speedminus = 0.05f;
+									speedminus = -0.05f;
 								}
 								
 							}

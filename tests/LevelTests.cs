@@ -189,6 +189,11 @@ public class LevelTests : Game
         Assert.Equal(-6, At("ball").x);
         Assert.Equal(1, PlayerPrefs.GetInt("swiped"));
         Assert.Contains("sound: controller #2", seen);
+        // A speed zone changes the ball's speed, not its way.
+        Place("ball", -3, 0);
+        Do("wait 0.1");
+        Assert.Equal(-6 * 0.04f, At("ball").y, 3);
+        Place("ball", -6, 0.95f);
         // The ball still stands at its start on the frame after the first swipe, so the count
         // starts again there: the fourth swipe is the third step, and keeps the direction.
         Swipes(3);
