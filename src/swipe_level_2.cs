@@ -253,7 +253,7 @@ public class swipe_level_2 : MonoBehaviour {
 										Application.LoadLevel ("level_2");
 								} else {
 										// Send back to the initial pos
-										Swipe.transform.localPosition = new Vector3 (-8, 0.9514804f, -6.043457f);
+										Swipe.transform.localPosition = new Vector3 (-7.5f, 0.9514804f, -6.043457f);
 										Swipe.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0)); 
 					
 										PlayerPrefs.SetInt ("current_level", PlayerPrefs.GetInt ("current_level") + 1);

@@ -208,7 +208,8 @@ public class LevelTests : Game
         Assert.Equal(7, PlayerPrefs.GetInt("current_level"));
         Assert.Equal(1, PlayerPrefs.GetInt("level_7_loaded"));
         Assert.Equal("7", Find("level_label").guiText.text);
-        Assert.Equal(-8, At("ball").x);
+        Do("wait 0.2");
+        Assert.Equal(new Vector3(-7.5f, 0.9514804f, -6.043457f), At("ball"));
         Assert.True(PlayerPrefs.GetInt("high_score") > 0);
     }
 
