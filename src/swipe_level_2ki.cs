@@ -379,8 +379,8 @@ void Start() {
 													case 2: PlayerPrefs.SetInt("swiped",0);  break;
 													case 3: PlayerPrefs.SetInt("swiped",0);  break;
 													case 4: PlayerPrefs.SetInt("swiped",0);  break;
-													case 5: PlayerPrefs.SetInt("swiped",0);  break;
-													case 6: PlayerPrefs.SetInt("swiped",1);  break;
+													case 5: PlayerPrefs.SetInt("swiped",1);  break;
+													case 6: PlayerPrefs.SetInt("swiped",0);  break;
 													case 7: PlayerPrefs.SetInt("swiped",1);  break;
 													default: print("Incorrect intelligence level."); break;
 													

@@ -118,7 +118,7 @@ public class LevelTests : Game
     [InlineData(3, "RR", 1, true)]
     [InlineData(4, "R", 1, true)]
     [InlineData(4, "RRR", 0, false)]
-    [InlineData(4, "RRRRRRL", 0, true)]
+    [InlineData(4, "RRRRRRL", 1, true)]
     public void SwipesSetTheBallsDirectionInEachLevelsPattern(int level, string swipes, int swiped, bool moving)
     {
         Start("level_" + level, level);
