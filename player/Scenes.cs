@@ -119,7 +119,7 @@ public static class Scenes
     static void Lines(int level)
     {
         Line<red_line_1>("red_line_1", -6, 7);
-        Line<red_line_1_1>("red_line_1_1", -6, -4);
+        Line<red_line_1_1>("red_line_1_1", -6, 7);
         Line<red_line_2>("red_line_2", -4, -4.5f);
         if (level == 3) Line<red_line_3_level_3>("red_line_3_level_3", -2, 7);
         else Line<red_line_3>("red_line_3", -2, 7);

@@ -14,7 +14,7 @@ public class red_line_1_1 : MonoBehaviour {
 	if(transform.position.y < -5.0f){
 			transform.position = new Vector3(transform.position.x, 10.0f , transform.position.z);
 		}
-		transform.Translate(0, speedplus, 0);
+		transform.Translate(0, speedminus, 0);
 	
 	}
 }

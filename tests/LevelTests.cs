@@ -13,11 +13,13 @@ public class LevelTests : Game
         Assert.Equal(down.y - 60 * 0.044f, At("red_line_1").y, 3);
         Assert.Equal(up.y + 60 * 0.044f, At("red_line_2").y, 3);
         Assert.Equal(third.y - 60 * 0.044f, At("red_line_3_level_3").y, 3);
-        Assert.Equal(steady.y + 60 * 0.02f, At("red_line_1_1").y, 3);
+        Assert.Equal(steady.y - 60 * 0.02f, At("red_line_1_1").y, 3);
         Place("red_line_1", -6, -5.01f);
+        Place("red_line_1_1", -6, -5.01f);
         Place("red_line_2", -4, 7.01f);
         Do("wait 0.1");
         Assert.Equal(10 - 6 * 0.044f, At("red_line_1").y, 3);
+        Assert.Equal(10 - 6 * 0.02f, At("red_line_1_1").y, 3);
         Assert.Equal(-5 + 6 * 0.044f, At("red_line_2").y, 3);
         MyGlobalSpeedController.SharedInstance.game = true;
         down = At("red_line_1");
