@@ -57,6 +57,7 @@ void Start() {
 	PlayerPrefs.SetInt("current_level",PlayerPrefs.GetInt("current_level"));
 	PlayerPrefs.SetInt("level_"+PlayerPrefs.GetInt("current_level")+"_loaded",1);
 	PlayerPrefs.SetInt("paused",0);
+	score=MyGlobalSpeedController.SharedInstance.score;
 
 	levelLabel.text=PlayerPrefs.GetInt("current_level")+string.Empty;
 	
@@ -510,6 +511,7 @@ void Start() {
 					timeForLevel=30;
 
 }
+				MyGlobalSpeedController.SharedInstance.score=score;
 				if(score>PlayerPrefs.GetInt("high_score"))
 				{
 					PlayerPrefs.SetInt("high_score",score);

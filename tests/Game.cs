@@ -18,6 +18,7 @@ public abstract class Game
         swipe_level_2ki.paused = swipe_level_2ki.moveball = swipe_level_2ki.balDestroyed = false;
         swipe_level_2.paused = swipe_level_2.balDestroyed = script_2.balDestroyed = false;
         MyGlobalSpeedController.SharedInstance.game = MyGlobalSpeedController.SharedInstance.paused = false;
+        MyGlobalSpeedController.SharedInstance.score = 0;
     }
 
     protected static void Start(string scene, int level = 0)

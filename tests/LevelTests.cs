@@ -86,6 +86,13 @@ public class LevelTests : Game
         Assert.Equal("level_2", Scene);
         Assert.Equal(2, PlayerPrefs.GetInt("current_level"));
         Assert.Equal(1, PlayerPrefs.GetInt("level_2_loaded"));
+        // The score goes on from level to level, so level 2's goal raises the high score.
+        int first = PlayerPrefs.GetInt("high_score");
+        Place("ball", 6, 0.95f);
+        Swipes(1);
+        Do("tap next_mission");
+        Assert.Equal("level_3", Scene);
+        Assert.True(PlayerPrefs.GetInt("high_score") > first);
     }
 
     [Theory]
