@@ -81,9 +81,9 @@ public class mainMenu : MonoBehaviour {
 	if (Input.GetKeyDown(KeyCode.Mouse0)){
 	    control(Input.mousePosition);
 	}
-   	 // GetKey is true on every frame the key is held, so the menu load is requested repeatedly
-   	 // until the key is released.
-   	 if (Input.GetKey(KeyCode.Escape)) { 
+   	 // GetKeyDown is true only on the frame the key goes down, so holding it loads the menu
+   	 // once.
+   	 if (Input.GetKeyDown(KeyCode.Escape)) { 
 		Application.LoadLevel("menu");
 	}
 	
