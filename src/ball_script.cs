@@ -53,9 +53,9 @@ public class ball_script : MonoBehaviour {
 							{
 							pos++;
 							// pos only ever counts up, so the flip is skipped on exactly the
-							// fourth counted right swipe; the flip still happens when the ball is
-							// at its limit and cannot move.
-							if(pos!=4)
+							// fourth counted right swipe, and when the ball is at its limit and
+							// cannot move.
+							if(pos!=4 && Swipe.transform.localPosition.x<8)
 							{
 							if(PlayerPrefs.GetInt("swiped")==0)
 							{
