@@ -199,7 +199,7 @@ void Start() {
 											
 											quote=(GameObject)Instantiate(Resources.Load("quots_prefb"));
 											var quoteText=quote.guiText;
-											quoteText.text=quotes[(Random.Range (0,7))];
+											quoteText.text=quotes[(Random.Range (0,quotes.Length))];
 											
 										}																																		
 									}
@@ -553,7 +553,7 @@ void Start() {
 		
 		
 		var quoteText=quote.guiText;
-		quoteText.text=quotes[(Random.Range (0,7))];
+		quoteText.text=quotes[(Random.Range (0,quotes.Length))];
 
 	}
 }
