@@ -120,10 +120,10 @@ public class swipe_level_2 : MonoBehaviour {
 								if ((int)timeForLevel % 2 == 0) {
 										timeLabel.color = Color.red;
 								} else {
-										timeLabel.color = new Color (0, 223, 224, 255);
+										timeLabel.color = new Color (0, 223f/255f, 224f/255f, 1f);
 								}
 						} else {
-								timeLabel.color = new Color (0, 223, 224, 255);
+								timeLabel.color = new Color (0, 223f/255f, 224f/255f, 1f);
 						}
 
 

@@ -129,14 +129,14 @@ void Start() {
 				}
 				else
 				{
-					timeLabel.color=new Color(0f, 223f, 224f, 255f);
+					timeLabel.color=new Color(0f, 223f/255f, 224f/255f, 1f);
 					
 				}
 				
 			}
 			else
 			{
-				timeLabel.color=new Color(0f, 223f, 224f, 255f);
+				timeLabel.color=new Color(0f, 223f/255f, 224f/255f, 1f);
 			}
 			
 			timeLabel.text=(int)timeForLevel+string.Empty;
