@@ -3,8 +3,8 @@
  * level, in the direction stored in PlayerPrefs, and wraps it between the bottom and top edges. On
  * any collision it pauses the shared speed controller, spawns a short-lived explosion and destroys
  * itself. Movement depends on three things: the shared controller's game flag, the static
- * swipe.moveball flag and the ball's x position. A screen-point raycast routine restores the ball
- * after the retry button is hit.
+ * swipe_level_2ki.moveball flag and the ball's x position. A screen-point raycast routine restores
+ * the ball after the retry button is hit.
  */
 using UnityEngine;
 using System.Collections;
