@@ -127,11 +127,11 @@ public class NewBehaviourScript : MonoBehaviour {
         swipe_level_2ki.balDestroyed = true;
     }
 
-    void control(Vector3 a)
+    void control(Vector3 screenPosition)
     {
-        Ray ray = Camera.main.ScreenPointToRay(a);
+        Ray ray = Camera.main.ScreenPointToRay(screenPosition);
 
-        // The ray runs from the camera through screen point a for up to 1000 units. Only a
+        // The ray runs from the camera through screenPosition for up to 1000 units. Only a
         // collider whose name contains retry_button restores the ball.
         if (Physics.Raycast(ray, out hit, 1000))
         {

@@ -83,9 +83,9 @@ public class level2_ball_behav : MonoBehaviour {
 		quoteText.text = quotes[Random.Range(0, quotes.Length)];
 	}
 	
-	void control(Vector3 a){
+	void control(Vector3 screenPosition){
 		// create ray
-		Ray ray = Camera.main.ScreenPointToRay(a);
+		Ray ray = Camera.main.ScreenPointToRay(screenPosition);
 		// get hit details
 		if(Physics.Raycast(ray, out hit,1000.0f)){
 			if(hit.collider.name.Contains("retry_button")){

@@ -97,10 +97,10 @@ public class mainMenu : MonoBehaviour {
     /// Names are matched by substring in this else-if order, and the first match wins. A hit on
     /// nothing within 1000 units does nothing.
     /// </summary>
-    private void control(Vector3 a)
+    private void control(Vector3 screenPosition)
     {
-        Ray h = Camera.main.ScreenPointToRay(a);
-        if (Physics.Raycast(h, out hit, 1000))
+        Ray ray = Camera.main.ScreenPointToRay(screenPosition);
+        if (Physics.Raycast(ray, out hit, 1000))
         {
             if (hit.collider.name.Contains("start_button"))
             {

@@ -432,10 +432,10 @@ void Start() {
 		
 	}
 
-	private void control(Vector3 a)
+	private void control(Vector3 screenPosition)
 	{
-		Ray c=Camera.main.ScreenPointToRay(a);
-		if(Physics.Raycast(c, out hit, 1000))
+		Ray ray=Camera.main.ScreenPointToRay(screenPosition);
+		if(Physics.Raycast(ray, out hit, 1000))
 		{
 			if(hit.collider.name.Contains("next_mission"))
 			{
