@@ -137,11 +137,9 @@ public class NewBehaviourScript : MonoBehaviour {
         {
             if (hit.collider.name.Contains("retry_button"))
             {
-                AudioSource[] effects = GetComponents<AudioSource>();
                 // This needs at least two AudioSource components on this object; the second one is
                 // the click sound.
-                AudioSource click = effects[1];
-                click.Play();
+                GetComponents<AudioSource>()[1].Play();
                 Destroy(explose);
                 Destroy(levelFailed);
                 Destroy(retry);

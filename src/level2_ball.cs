@@ -155,8 +155,7 @@ public class level2_ball : MonoBehaviour {
 		levelFailed = (GameObject)Instantiate(Resources.Load("mission_compromised"));
 		retry = (GameObject)Instantiate(Resources.Load("retry_button"));
 		quote = (GameObject)Instantiate(Resources.Load("quots_prefb"));
-		GUIText quoteText = quote.guiText;
-		quoteText.text = quotes[Random.Range(0, quotes.Length)];
+		quote.guiText.text = quotes[Random.Range(0, quotes.Length)];
 	}
 	
 	void control(Vector3 screenPosition){
@@ -165,9 +164,7 @@ public class level2_ball : MonoBehaviour {
 		// get hit details
 		if(Physics.Raycast(ray, out hit,1000.0f)){
 			if(hit.collider.name.Contains("retry_button")){
-				AudioSource[] audios = GetComponents<AudioSource>();
-				AudioSource audio1 = audios[1];
-				audio1.Play();
+				GetComponents<AudioSource>()[1].Play();
 				Destroy(explose);
 				Destroy(levelFailed);
 				Destroy(retry);

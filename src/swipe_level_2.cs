@@ -81,8 +81,8 @@ public class swipe_level_2 : MonoBehaviour {
 				}
 
 				if (balDestroyed) {
-						GameObject g = (GameObject)Instantiate(Resources.Load("ball"));
-						Swipe = g.GetComponent<SphereCollider> ();
+						GameObject ball = (GameObject)Instantiate(Resources.Load("ball"));
+						Swipe = ball.GetComponent<SphereCollider> ();
 						balDestroyed = false;
 				}
 
@@ -95,9 +95,7 @@ public class swipe_level_2 : MonoBehaviour {
 						float pct = Time.time - startAnim;
 						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * pct);
 						if (pct >= 0.2) {
-								AudioSource[] sources = GetComponents<AudioSource>();
-								AudioSource swipeSounds = sources[1];
-								swipeSounds.Play();
+								GetComponents<AudioSource>()[1].Play();
 								startAnim = -1; 
 						}
 				}
@@ -105,9 +103,7 @@ public class swipe_level_2 : MonoBehaviour {
 						float pct = Time.time - leftAnim;
 						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * pct);
 						if (pct >= 0.2) {
-								AudioSource[] sources = GetComponents<AudioSource>();
-								AudioSource swipeSounds = sources[1];
-								swipeSounds.Play();
+								GetComponents<AudioSource>()[1].Play();
 								leftAnim = -1; 
 						}
 				}
@@ -176,8 +172,7 @@ public class swipe_level_2 : MonoBehaviour {
 																						nextLevelButton = (GameObject)Instantiate (Resources.Load ("next_mission"));
 
 																						quote = (GameObject)Instantiate (Resources.Load ("quots_prefb"));
-																						GUIText quoteText = quote.guiText;
-																						quoteText.text = quotes [Random.Range (0, quotes.Length)];
+																						quote.guiText.text = quotes [Random.Range (0, quotes.Length)];
 								
 
 								
@@ -300,8 +295,7 @@ public class swipe_level_2 : MonoBehaviour {
 				retry = (GameObject)Instantiate (Resources.Load ("retry_button"));
 
 				quote = (GameObject)Instantiate (Resources.Load ("quots_prefb"));
-				GUIText quoteText = quote.guiText;
-				quoteText.text = quotes [Random.Range (0, quotes.Length)];
+				quote.guiText.text = quotes [Random.Range (0, quotes.Length)];
 		}
 	
 

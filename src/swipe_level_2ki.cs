@@ -61,8 +61,8 @@ void Start() {
 
 	levelLabel.text=PlayerPrefs.GetInt("current_level")+string.Empty;
 	
-	var ball1=((GameObject)Instantiate(Resources.Load("ball")));
-	Swipe=ball1.GetComponent<SphereCollider>();
+	var ball=(GameObject)Instantiate(Resources.Load("ball"));
+	Swipe=ball.GetComponent<SphereCollider>();
 	
 }
 	
@@ -78,8 +78,8 @@ void Start() {
 		
 		if(balDestroyed)
 		{
-			var ball1=((GameObject)Instantiate(Resources.Load("ball")));
-			Swipe=ball1.GetComponent<SphereCollider>();
+			var ball=(GameObject)Instantiate(Resources.Load("ball"));
+			Swipe=ball.GetComponent<SphereCollider>();
 			balDestroyed=false;
 			
 		}
@@ -91,9 +91,7 @@ void Start() {
 				Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * (t));
 				if(t >= 0.2)
 				{
-					var temp=GetComponents<AudioSource>();
-					var audio=temp[1];
-					audio.Play();
+					GetComponents<AudioSource>()[1].Play();
 					startAnim = -1;
 				}
 			
@@ -106,9 +104,7 @@ void Start() {
 			var t = Time.time - leftAnim;		
 			Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * (t));
 			if(t >= 0.2)
-			{			var temp=GetComponents<AudioSource>();
-				var audio=temp[1];
-				audio.Play();
+			{			GetComponents<AudioSource>()[1].Play();
 				leftAnim = -1;
 			}
 			
@@ -198,8 +194,7 @@ void Start() {
 											nextLevelButton=(GameObject)Instantiate(Resources.Load("next_mission"));
 											
 											quote=(GameObject)Instantiate(Resources.Load("quots_prefb"));
-											var quoteText=quote.guiText;
-											quoteText.text=quotes[(Random.Range (0,quotes.Length))];
+											quote.guiText.text=quotes[Random.Range (0,quotes.Length)];
 											
 										}																																		
 									}
@@ -552,8 +547,7 @@ void Start() {
 		quote=(GameObject)Instantiate(Resources.Load("quots_prefb"));
 		
 		
-		var quoteText=quote.guiText;
-		quoteText.text=quotes[(Random.Range (0,quotes.Length))];
+		quote.guiText.text=quotes[Random.Range (0,quotes.Length)];
 
 	}
 }
