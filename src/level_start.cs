@@ -13,55 +13,55 @@ public class level_start : MonoBehaviour {
 			case 7:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay7").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay7") as Material;
 				}
 				break;
 				case 8:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay") as Material;
 				}
 				break;
 				case 10:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay1").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay1") as Material;
 				}
 				break;
 				case 11:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay2").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay2") as Material;
 				}
 				break;
 				case 14:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay3").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay3") as Material;
 				}
 				break;
 				case 16:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay4").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay4") as Material;
 				}
 				break;
 				case 18:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay5").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay5") as Material;
 				}
 				break;
 				case 19:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load(("jay6").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load("jay6") as Material;
 				}
 				break;
 				default:
 				if(PlayerPrefs.GetInt("level_" + num + "_loaded") == 1)
 				{
-					levelSwitchBtn.renderer.material = Resources.Load((num + "_on").Trim()) as Material;
+					levelSwitchBtn.renderer.material = Resources.Load(num + "_on") as Material;
 				}
 				break;
 			}
