@@ -50,10 +50,10 @@ public class script_2 : MonoBehaviour {
 		
 		if(startAnim != -1)
 		{
-			float distance = (Time.time - startAnim);
-			Swipe.transform.localPosition = Vector3.Lerp(startPos,endPos, distance * 5);
+			float elapsed = Time.time - startAnim;
+			Swipe.transform.localPosition = Vector3.Lerp(startPos,endPos, elapsed * 5);
 			
-			if(distance >= 0.2)
+			if(elapsed >= 0.2)
 			{	
 				
 				paused = false;
@@ -64,11 +64,11 @@ public class script_2 : MonoBehaviour {
 		
 		if(leftAnim != -1)
 		{
-			float distance = (Time.time - leftAnim);
+			float elapsed = Time.time - leftAnim;
 			
-			Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, distance * 5);
+			Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, elapsed * 5);
 			
-			if(distance >= 0.2)
+			if(elapsed >= 0.2)
 			{
 				paused = false;
 				leftAnim = -1;

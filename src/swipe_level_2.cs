@@ -92,17 +92,17 @@ public class swipe_level_2 : MonoBehaviour {
 				}
 			
 				if (startAnim != -1) {
-						float pct = Time.time - startAnim;
-						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * pct);
-						if (pct >= 0.2) {
+						float elapsed = Time.time - startAnim;
+						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * elapsed);
+						if (elapsed >= 0.2) {
 								GetComponents<AudioSource>()[1].Play();
 								startAnim = -1; 
 						}
 				}
 				if (leftAnim != -1) {
-						float pct = Time.time - leftAnim;
-						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * pct);
-						if (pct >= 0.2) {
+						float elapsed = Time.time - leftAnim;
+						Swipe.transform.localPosition = Vector3.Lerp (startPos, endPos, 5f * elapsed);
+						if (elapsed >= 0.2) {
 								GetComponents<AudioSource>()[1].Play();
 								leftAnim = -1; 
 						}

@@ -87,9 +87,9 @@ void Start() {
 		if(startAnim != -1)
 		{
 
-				var t = Time.time - startAnim;		
-				Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * (t));
-				if(t >= 0.2)
+				var elapsed = Time.time - startAnim;		
+				Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * elapsed);
+				if(elapsed >= 0.2)
 				{
 					GetComponents<AudioSource>()[1].Play();
 					startAnim = -1;
@@ -101,9 +101,9 @@ void Start() {
 		
 		if(leftAnim != -1)
 		{
-			var t = Time.time - leftAnim;		
-			Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * (t));
-			if(t >= 0.2)
+			var elapsed = Time.time - leftAnim;		
+			Swipe.transform.localPosition = Vector3.Lerp(startPos, endPos, 5 * elapsed);
+			if(elapsed >= 0.2)
 			{			GetComponents<AudioSource>()[1].Play();
 				leftAnim = -1;
 			}
