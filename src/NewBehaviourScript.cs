@@ -119,7 +119,7 @@ public class NewBehaviourScript : MonoBehaviour {
         Destroy(explose, .5f);
     }
 
-    IEnumerator waito()
+    IEnumerator replaceBallLater()
     {
         yield return new WaitForSeconds(1);
 

@@ -147,10 +147,10 @@ public class level2_ball : MonoBehaviour {
 		this.explose = (GameObject)Instantiate(Resources.Load("blast_sprite"), transform.position, transform.rotation);
 		GetComponents<AudioSource>()[0].Play();
 		PlayerPrefs.SetInt("paused", 1);
-		StartCoroutine(waito());
+		StartCoroutine(showFailureScreen());
 	}
 	
-	IEnumerator waito() {
+	IEnumerator showFailureScreen() {
 		yield return new WaitForSeconds(0.5f);
 		levelFailed = (GameObject)Instantiate(Resources.Load("mission_compromised"));
 		retry = (GameObject)Instantiate(Resources.Load("retry_button"));

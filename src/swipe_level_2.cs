@@ -287,7 +287,7 @@ public class swipe_level_2 : MonoBehaviour {
 				}
 		}
 
-		IEnumerator waito ()
+		IEnumerator showFailureScreen ()
 		{
 				yield return new WaitForSeconds (1);
 				MyGlobalSpeedController.SharedInstance.paused = false;

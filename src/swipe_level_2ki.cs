@@ -537,7 +537,7 @@ void Start() {
 
 
 
-	IEnumerator waito() {
+	IEnumerator showFailureScreen() {
 		yield return new WaitForSeconds(1);
 		MyGlobalSpeedController.SharedInstance.paused = true;
 		
