@@ -79,7 +79,7 @@ public class NewBehaviourScript : MonoBehaviour {
                              // Speed grows by 0.008 per level. At level 5 the step is -(0.02 +
                              // 0.04) = -0.06 units per frame, so the actual speed also depends on
                              // frame rate.
-                             this.transform.Translate(0, (-0.02f - PlayerPrefs.GetInt("current_level") * .008f), 0);
+                             this.transform.Translate(0, (speedminus - PlayerPrefs.GetInt("current_level") * .008f), 0);
                          }
                      }
 
@@ -93,7 +93,7 @@ public class NewBehaviourScript : MonoBehaviour {
                          }
                          if (swipe_level_2ki.moveball)
                          {
-                             this.transform.Translate(0, (0.02f + PlayerPrefs.GetInt("current_level") * .008f), 0);
+                             this.transform.Translate(0, (speedplus + PlayerPrefs.GetInt("current_level") * .008f), 0);
                          }
                      }
                  }

@@ -30,7 +30,7 @@ public class red_line_1 : MonoBehaviour {
 	if(MyGlobalSpeedController.SharedInstance.game==false)
 	{
 	// With current_level 0 or unset, the step is -0.02; at level 1 it is -0.028 units per frame.
-	transform.Translate(0,-0.02f-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
+	transform.Translate(0,speedminus-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
 		
 
 

@@ -30,7 +30,7 @@ public class red_line_3 : MonoBehaviour {
 	if(MyGlobalSpeedController.SharedInstance.game==false)
 	{
 	// At current_level 4 the step is -0.02 - 4 * 0.008 = -0.052 units per frame.
-	transform.Translate(0,-0.02f-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
+	transform.Translate(0,speedminus-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
 		
 
 

@@ -30,7 +30,7 @@ public class red_line_4 : MonoBehaviour {
 	if(MyGlobalSpeedController.SharedInstance.game==false)
 	{
 	// At current_level 6 the step is 0.02 + 6 * 0.008 = 0.068 units per frame.
-	transform.Translate(0,0.02f+(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
+	transform.Translate(0,speedplus+(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
 		
 
 

@@ -30,7 +30,7 @@ public class red_line_5 : MonoBehaviour {
 	if(MyGlobalSpeedController.SharedInstance.game==false)
 	{
 	// At current_level 10 the step is -0.02 - 10 * 0.008 = -0.1 units per frame.
-	transform.Translate(0,-0.02f-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
+	transform.Translate(0,speedminus-(PlayerPrefs.GetInt("current_level")*0.008f),0);}	
 		
 
 
