@@ -33,11 +33,11 @@ public class ball_script : MonoBehaviour {
 					break;
 
 				case(TouchPhase.Ended):
-					Vector3 touchPosWorld = new Vector3(touch.position.x,0,0);
-					Vector3 startPostionWorld = new Vector3(startPosition.x,0,0);
+					Vector3 touchPositionX = new Vector3(touch.position.x,0,0);
+					Vector3 startPositionX = new Vector3(startPosition.x,0,0);
 					// Only x is kept, so this is the absolute horizontal drag: a drag from x 100
 					// to 40 gives 60, and a vertical swipe gives about 0.
-					float swipeDistHorizontal = (touchPosWorld - startPostionWorld).magnitude;
+					float swipeDistHorizontal = (touchPositionX - startPositionX).magnitude;
 					if (swipeDistHorizontal > minSwipeDistX)
 					{
 						float swipeValue = Mathf.Sign(touch.position.x - startPosition.x);
