@@ -115,11 +115,12 @@ public static class Scenes
     }
 
     // Red lines in lanes across the ball's path, two units apart; those that scroll down start
-    // high, those that scroll up start low.
+    // high, those that scroll up start low. red_line_1_1 shares red_line_1's lane half its wrap
+    // (7.5) below it, so at level 0 the two never hit a ball at once.
     static void Lines(int level)
     {
         Line<red_line_1>("red_line_1", -6, 7);
-        Line<red_line_1_1>("red_line_1_1", -6, 7);
+        Line<red_line_1_1>("red_line_1_1", -6, -0.5f);
         Line<red_line_2>("red_line_2", -4, -4.5f);
         if (level == 3) Line<red_line_3_level_3>("red_line_3_level_3", -2, 7);
         else Line<red_line_3>("red_line_3", -2, 7);

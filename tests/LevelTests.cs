@@ -249,4 +249,13 @@ public class LevelTests : Game
         Swipes(1);
         Assert.NotEqual(home, At("ball").x);
     }
+
+    [Fact]
+    public void ALaneSixLineReachingTheBallAtLevelZeroOpensOneFailureScreen()
+    {
+        Start("level2_ball_behav");
+        Do("swipe right", "wait 5.2", "tap retry_button");
+        Assert.Equal(-8, At("ball").x);
+        foreach (string gone in new[] { "mission_compromised", "retry_button", "quots_prefb", "blast_sprite" }) Assert.Null(Find(gone));
+    }
 }
